@@ -1,0 +1,5 @@
+public class ReportClass {
+	public static void FlurryLogEvent(string eventName) {
+		FlurryAgent.logEvent(eventName);
+	}
+}
