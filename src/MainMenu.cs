@@ -106,19 +106,21 @@ public class MainMenu : MonoBehaviour {
 		bonusPanelMgr = GameObject.Find("SubPanelManager").gameObject.GetComponent("UIPanelManager") as UIPanelManager;
 		
 		soundButton = GameObject.Find("Button_Main_Sound").GetComponent("UIStateToggleBtn") as UIStateToggleBtn;
+		vibrateButton = GameObject.Find("Button_Main_Vibrate").GetComponent("UIStateToggleBtn") as UIStateToggleBtn;
 		labelCollectibles = GameObject.Find("Label_Collectibles_Info").GetComponent("SpriteText") as SpriteText;
 		achieveDescription = GameObject.Find("Label_Achieve_Description").GetComponent("SpriteText") as SpriteText;
 		achieveScrollList = GameObject.Find("ScrollList_Achievements").GetComponent("UIScrollList") as UIScrollList;
 		achieveScrollList.AddItemSnappedDelegate(ScrollListSnappedDelegate);
 		
 		if(PlayerPrefs.GetString("sound") == "on") {
-			soundButton.SetToggleState("on");
+			soundButton.SetToggleState("On");
 			AudioListener.volume = 1;
 		} 
 		if(PlayerPrefs.GetString("sound") == "off") {
-			soundButton.SetToggleState("off");
+			soundButton.SetToggleState("Off");
 			AudioListener.volume = 0;
 		} 
+		vibrateButton.SetToggleState(PlayerPrefs.GetString("vibrate") == "on" ? "On" : "Off");
 
 		scaleButtonObj = GameObject.FindGameObjectsWithTag("ScaleButton");
 		scaleButton = new UIButton[scaleButtonObj.Length];
