@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +34,7 @@ public class MenuTests {
 	}
 
 	static GameObject Find(string name) => GameObject.Find(name);
+	static string Panel => MainMenu.panelMgr.CurrentPanel.name;
 
 	[Fact]
 	public void FreshInstallSavesTheDefaults() {
@@ -77,15 +80,18 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void LevelMapOpensTheLevelsBelowTheLockedOne() {
-		Start("firstrun=no", "levellocked=4");
-		UIButton level3 = Find("ButtonLevel3").GetComponent<UIButton>();
-		Assert.Equal(("3", "Brown", "Level3"), (level3.Text, level3.look, level3.methodToInvoke));
-		Assert.Null(Find("ButtonLocked3"));
-		Assert.Null(Find("ButtonLevel4"));
-		Assert.NotNull(Find("ButtonLocked4"));
-		Assert.Null(Find("SpriteGift2"));
-		Assert.NotNull(Find("SpriteGift3"));
+	public void LevelMapOpensTheLevelsBelowTheLockedOneWithThePawOfTheirMedal() {
+		Start("firstrun=no", "levellocked=7", "1=bronze", "2=silver", "3=gold");
+		string[] looks = { "Bronze", "Silver", "Gold", "Brown", "Brown", "Brown" };
+		for (int i = 1; i <= 6; i++) {
+			UIButton level = Find("ButtonLevel" + i).GetComponent<UIButton>();
+			Assert.Equal((i.ToString(), looks[i - 1], "Level" + i), (level.Text, level.look, level.methodToInvoke));
+			Assert.Null(Find("ButtonLocked" + i));
+		}
+		Assert.Null(Find("ButtonLevel7"));
+		Assert.NotNull(Find("ButtonLocked7"));
+		Assert.Null(Find("SpriteGift5"));
+		Assert.NotNull(Find("SpriteGift6"));
 	}
 
 	[Theory]
@@ -99,14 +105,6 @@ public class MenuTests {
 		Assert.Null(Find("ButtonLocked" + firstHidden));
 		Assert.Null(Find("SpriteArrow" + firstHidden));
 		Assert.Null(Find("SpriteGift" + firstHidden));
-	}
-
-	[Fact]
-	public void LevelButtonsTakeThePawOfTheirMedal() {
-		Start("firstrun=no", "levellocked=5", "1=bronze", "2=silver", "3=gold");
-		string[] looks = { "Bronze", "Silver", "Gold", "Brown" };
-		for (int i = 1; i <= 4; i++)
-			Assert.Equal(looks[i - 1], Find("ButtonLevel" + i).GetComponent<UIButton>().look);
 	}
 
 	static string[] Collectibles(int count, params string[] prefs) {
@@ -194,5 +192,187 @@ public class MenuTests {
 		File.WriteAllBytes(file, new byte[] { 1 });
 		Assert.DoesNotContain("Gallery", Start("wp9=yes"));
 		Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(file));
+	}
+
+	[Fact]
+	public void BackKeyOpensTheExitPopupOnMainElseGoesBackToMainIgnoringRepeats() {
+		Start();
+		Run("Escape");
+		Assert.Equal("PanelPopupExit", Panel);
+		Run("Escape");
+		Assert.Equal("PanelPopupExit", Panel);
+		Thread.Sleep(350);
+		Run("Escape");
+		Assert.Equal("PanelMain", Panel);
+	}
+
+	[Fact]
+	public void PlayOpensTheScaledMapWithTheCurrentLevelBlinking() {
+		Start("firstrun=no", "levellocked=5");
+		Run("Button_Main_Play");
+		Assert.Equal("PanelLevelSelect", Panel);
+		Vector3 scale = Find("ScaleObject").transform.localScale;
+		Assert.Equal((1f, MainMenu.screenScale, MainMenu.screenScale), (scale.x, scale.y, scale.z));
+		Assert.Equal(1.15f, Find("ButtonLevel4").transform.localScale.x);
+	}
+
+	[Fact]
+	public void OpenLevelShowsTheLoadingPopupAndLoadsItsSceneThenBringsBackTheMap() {
+		Start("firstrun=no", "levellocked=5");
+		string printed = Run("ButtonLevel3");
+		Assert.Contains("LoadLevel Scene_Level_3", printed);
+		Assert.Contains("Panel: PanelPopupLoading", printed);
+		Assert.Equal("PanelLevelSelect", Panel);
+	}
+
+	[Theory]
+	[InlineData(2, "Level2", null)]
+	[InlineData(15, "Level16", null)]
+	[InlineData(9, "LevelEndlessEasy", null)]
+	[InlineData(10, "LevelEndlessEasy", "Scene_Level_Endless_Easy")]
+	[InlineData(13, "LevelEndlessHard", null)]
+	[InlineData(14, "LevelEndlessHard", "Scene_Level_Endless_Hard")]
+	public void LevelsStartOnlyWhenOpen(int lockedLevel, string message, string scene) {
+		Start("firstrun=no", "levellocked=" + lockedLevel);
+		string printed = Run(message);
+		if (scene == null)
+			Assert.Equal(string.Empty, printed);
+		else
+			Assert.Contains("LoadLevel " + scene, printed);
+	}
+
+	[Fact]
+	public void Level16StartsWithTheBonusLevel() {
+		Start("firstrun=no", "levellocked=15", "bonuslevel=yes");
+		Assert.Contains("LoadLevel Scene_Level_16", Run("Level16"));
+	}
+
+	[Fact]
+	public void FirstLevelStartsWithTheStoryWhileLevel2IsLocked() {
+		Start();
+		Assert.Contains("LoadLevel Scene_00_Story", Run("ButtonLevel1"));
+		Assert.Equal((0, 8), (PlayerPrefs.GetInt("storystart"), PlayerPrefs.GetInt("storyend")));
+	}
+
+	[Fact]
+	public void CrackedInstallGetsThePopupFromLevel6On() {
+		Start("firstrun=no", "levellocked=11");
+		MainMenu.isCracked = true;
+		string printed = Run("Level6");
+		Assert.DoesNotContain("LoadLevel", printed);
+		Assert.Contains("Panel: PanelPopupCracked", printed);
+		Assert.Equal(string.Empty, Run("LevelEndlessEasy"));
+		Assert.Contains("LoadLevel Scene_Level_5", Run("Level5"));
+	}
+
+	[Theory]
+	[InlineData("SubPanelCollectibles", 0)]
+	[InlineData("SubPanelAchieve", 1)]
+	[InlineData("SubPanelWallpapers", 2)]
+	public void BonusOpensOnTheSelectedSubPanelWithItsTab(string subPanel, int tab) {
+		Start("firstrun=no", "levellocked=7", "newbonus=yes");
+		MainMenu.selBonusPanel = subPanel;
+		Assert.Contains("Panel: PanelBonus > " + subPanel, Run("ButtonBonus"));
+		string[] tabs = { "PanelTab_Collectibles", "PanelTab_Achievements", "PanelTab_Wallpapers" };
+		for (int i = 0; i < 3; i++)
+			Assert.Equal(i == tab ? 0 : 1, Find(tabs[i]).GetComponent<UIPanelTab>().state);
+		Assert.Equal("SubPanelCollectibles", MainMenu.selBonusPanel);
+		Assert.Equal("no", PlayerPrefs.GetString("newbonus"));
+		Assert.Equal(tab == 2 ? 0 : 1, Find("Dark_Wallpaper_5").GetComponent<PackedSprite>().Color.a);
+	}
+
+	[Theory]
+	[InlineData(2, 0)]
+	[InlineData(3, 1)]
+	[InlineData(7, 2)]
+	[InlineData(11, 3)]
+	[InlineData(15, 4)]
+	[InlineData(17, 5)]
+	[InlineData(18, 6)]
+	public void WallpapersUncoverTheEarnedOnes(int lockedLevel, int earned) {
+		Start("firstrun=no", "levellocked=" + lockedLevel);
+		MainMenu.selBonusPanel = "SubPanelWallpapers";
+		Run("ButtonBonus");
+		int[] covers = { 1, 5, 9, 13, 15, 16 };
+		for (int i = 0; i < 6; i++)
+			Assert.Equal(i < earned ? 0 : 1, Find("Dark_Wallpaper_" + covers[i]).GetComponent<PackedSprite>().Color.a);
+	}
+
+	[Theory]
+	[InlineData(5, 8)]
+	[InlineData(6, 14)]
+	[InlineData(10, 19)]
+	[InlineData(14, 24)]
+	[InlineData(17, 32)]
+	public void StoryEndsAtTheProgressStep(int lockedLevel, int storyEnd) {
+		Start("firstrun=no", "levellocked=" + lockedLevel, "newstory=yes");
+		Find("MainMenu").GetComponent<AudioSource>().time = 42;
+		Assert.Contains("LoadLevel Scene_00_Story", Run("Button_Main_Story"));
+		Assert.Equal((0, storyEnd, "no"), (PlayerPrefs.GetInt("storystart"), PlayerPrefs.GetInt("storyend"), PlayerPrefs.GetString("newstory")));
+		Assert.Equal(42, MainMenu.mainAudioPos);
+		Assert.Equal("PanelPopupLoading", Panel);
+	}
+
+	[Fact]
+	public void CollectibleTextsShowAndTheTabClearsThem() {
+		Start();
+		Run("BonusLamp");
+		SpriteText label = Find("Label_Collectibles_Info").GetComponent<SpriteText>();
+		Assert.Equal("A simple table lamp\nLevel 2", label.Text);
+		Run("ButtonTabCollectibles");
+		Assert.Equal(string.Empty, label.Text);
+	}
+
+	[Fact]
+	public void LinksOpenTheStoreSearchAndThePrivacyPolicy() {
+		Start();
+		Assert.StartsWith("Flurry ButtonMoreGarfield_pressed" + Environment.NewLine + "OpenURL http://search.", Run("ButtonMoreGarfield"));
+		Assert.Matches("^OpenURL http://.*/privacy-policy-android/", Run("ButtonPrivacyPolicy"));
+	}
+
+	[Fact]
+	public void ExitYesEndsTheProcessAndNoGoesBackToMain() {
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll")) {
+			RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = Directory.CreateTempSubdirectory().FullName
+		};
+		using Process example = Process.Start(start);
+		example.StandardInput.Write("ButtonExitYes\nButtonPlay\n");
+		example.StandardInput.Close();
+		string printed = example.StandardOutput.ReadToEnd();
+		Assert.True(example.WaitForExit(30000));
+		Assert.Contains("Panel: PanelMain", printed);
+		Assert.DoesNotContain("PanelLevelSelect", printed);
+		Assert.NotEqual(0, example.ExitCode);
+
+		Start();
+		Run("Escape", "ButtonExitNo");
+		Assert.Equal("PanelMain", Panel);
+	}
+
+	[Fact]
+	public void ScaleButtonsShrinkOnPressAndComeBackOnReleaseOrTap() {
+		Start();
+		UIButton button = Find("Button_Main_Bonus").GetComponent<UIButton>();
+		foreach (POINTER_INFO.INPUT_EVENT end in new[] { POINTER_INFO.INPUT_EVENT.RELEASE, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, POINTER_INFO.INPUT_EVENT.TAP }) {
+			button.Pointer(POINTER_INFO.INPUT_EVENT.PRESS);
+			Assert.Equal(0.9f, button.transform.localScale.x);
+			button.Pointer(end);
+			Assert.Equal(1f, button.transform.localScale.x);
+		}
+	}
+
+	[Theory]
+	[InlineData("bringPlay", "PanelLevelSelect")]
+	[InlineData("bringBonus", "PanelBonus")]
+	[InlineData("bringMain", "PanelMain")]
+	public void BackFromAnotherSceneOpensThatPanelOnTheNextFrameOnce(string flag, string panel) {
+		PlayerPrefs.DeleteAll();
+		typeof(MainMenu).GetField(flag).SetValue(null, true);
+		Printed(() => MenuScene.Load());
+		Assert.Equal("PanelMain", Panel);
+		Run("Escape"); // opens the exit popup first, so that going back to PanelMain shows too
+
+		Assert.Equal(panel, Panel);
+		Assert.False((bool)typeof(MainMenu).GetField(flag).GetValue(null));
 	}
 }
