@@ -49,7 +49,7 @@ public class MenuTests {
 		Assert.False(Find("SpriteNew").active);
 		Assert.False(Find("SpriteNew2").active);
 		Assert.Equal(1.05f, Find("Button_Main_Play").transform.localScale.x);
-		Assert.Equal("PanelMain", MainMenu.panelMgr.CurrentPanel.name);
+		Assert.Equal("PanelMain", Panel);
 	}
 
 	[Fact]
