@@ -93,10 +93,10 @@ public static class MenuScene {
 		GameObject target = words.Length > 0 ? GameObject.Find(words[0]) : null;
 		if (command == "Escape")
 			Input.held.Add(KeyCode.Escape);
-		else if (target?.GetComponent<UIScrollList>() != null)
-			target.GetComponent<UIScrollList>().Snap(int.Parse(words[1]));
-		else if (target?.GetComponent<UIControl>() != null)
-			target.GetComponent<UIControl>().Tap();
+		else if (target?.GetComponent<UIScrollList>() is UIScrollList list)
+			list.Snap(int.Parse(words[1]));
+		else if (target?.GetComponent<UIControl>() is UIControl control)
+			control.Tap();
 		else if (words.Length > 0)
 			menu.gameObject.SendMessage(words[0]);
 		Show();

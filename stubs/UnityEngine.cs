@@ -52,7 +52,7 @@ namespace UnityEngine {
 		// Calls the method of that name, private ones too, on each script of this object.
 		public void SendMessage(string method) {
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
-				script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
+				script.Call(method);
 		}
 	}
 
@@ -61,6 +61,9 @@ namespace UnityEngine {
 		readonly List<Repeating> repeating = new List<Repeating>();
 
 		public static void Destroy(GameObject obj) => GameObject.Remove(obj);
+
+		internal void Call(string method) =>
+			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
 		public void InvokeRepeating(string method, float delay, float rate) =>
 			repeating.Add(new Repeating { method = method, due = Time.realtimeSinceStartup + delay, rate = rate });
@@ -71,7 +74,7 @@ namespace UnityEngine {
 		public void RunDueInvokes() {
 			foreach (Repeating r in repeating.Where(r => r.due <= Time.realtimeSinceStartup).ToList()) {
 				r.due = Time.realtimeSinceStartup + r.rate;
-				gameObject.SendMessage(r.method);
+				Call(r.method);
 			}
 		}
 	}
