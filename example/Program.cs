@@ -124,5 +124,6 @@ public static class MenuScene {
 		Load();
 		for (string line; (line = Console.ReadLine()) != null; )
 			Frame(line.Trim());
+		PlayerPrefs.Save(); // as the player does on quit
 	}
 }

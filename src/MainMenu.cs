@@ -276,7 +276,7 @@ public class MainMenu : MonoBehaviour {
 
 		
 		
-		DateTime installDate = DateTime.Parse(PlayerPrefs.GetString("installdate"));
+		DateTime installDate = DateTime.Parse(PlayerPrefs.GetString("installdate"), System.Globalization.CultureInfo.InvariantCulture);
 		DateTime now = DateTime.Now;
 		
 		if(DateTime.Compare(installDate.AddDays(5), now) > 0) {
@@ -292,7 +292,7 @@ public class MainMenu : MonoBehaviour {
 		}	
 
 		string folderPath = string.Empty;
-		folderPath = "/mnt/sdcard/garfieldWallpapers";
+		folderPath = Application.persistentDataPath + "/garfieldWallpapers";
 		if(!Directory.Exists(folderPath)) {
 			Directory.CreateDirectory(folderPath);
 		}
@@ -357,13 +357,13 @@ public class MainMenu : MonoBehaviour {
 			PlayerPrefs.SetString("vibrate", "off");
 			PlayerPrefs.SetInt("levellocked", 2);
 			PlayerPrefs.SetString("rated", "no");
-			PlayerPrefs.SetString("installdate", System.DateTime.Now.ToString());
+			PlayerPrefs.SetString("installdate", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.SetString("newbonus", "no");
 			PlayerPrefs.SetString("newstory", "no");
 			PlayerPrefs.SetInt("storystop", 12);
 		}
 		if(PlayerPrefs.GetString("installdate") == string.Empty) {
-			PlayerPrefs.SetString("installdate", System.DateTime.Now.ToString());
+			PlayerPrefs.SetString("installdate", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 	
@@ -764,6 +764,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	void ButtonExitYes() {
+		PlayerPrefs.Save();
 		Process.GetCurrentProcess().Kill();
 	}
 	

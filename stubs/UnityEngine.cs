@@ -116,7 +116,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// Saved in PlayerPrefs.txt in the working directory, one key=value a line.
+	// Saved in PlayerPrefs.txt in the working directory, one key=value a line, on Save.
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
 		static Dictionary<string, string> prefs;
@@ -129,10 +129,8 @@ namespace UnityEngine {
 		public static int GetInt(string key) => int.TryParse(GetString(key), out int value) ? value : 0;
 		public static void SetInt(string key, int value) => SetString(key, value.ToString());
 
-		public static void SetString(string key, string value) {
-			Prefs[key] = value;
-			File.WriteAllLines(file, Prefs.Select(p => p.Key + "=" + p.Value));
-		}
+		public static void SetString(string key, string value) => Prefs[key] = value;
+		public static void Save() => File.WriteAllLines(file, Prefs.Select(p => p.Key + "=" + p.Value));
 
 		public static void DeleteAll() {
 			prefs = new Dictionary<string, string>();
@@ -163,6 +161,7 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
+		public static string persistentDataPath => Directory.GetCurrentDirectory();
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
 		public static void LoadLevel(string name) => Console.WriteLine("LoadLevel " + name);
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -43,7 +44,7 @@ public class MenuTests {
 			Assert.Equal(pref.Split('=')[1], PlayerPrefs.GetString(pref.Split('=')[0]));
 		Assert.Equal(2, PlayerPrefs.GetInt("levellocked"));
 		Assert.Equal(12, PlayerPrefs.GetInt("storystop"));
-		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate")) < TimeSpan.FromMinutes(1));
+		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture) < TimeSpan.FromMinutes(1));
 		Assert.Contains("Flurry First_Launch", printed);
 		Assert.Equal((800f / 480f) * 0.753f, Find("ScaleBG").transform.localScale.x);
 		Assert.False(Find("SpriteNew").active);
@@ -170,7 +171,7 @@ public class MenuTests {
 	[InlineData(4.5, "return_4th_day")]
 	[InlineData(5.5, null)]
 	public void ReturnDaysCompleteTheirAction(double daysAgo, string action) {
-		string printed = Start("firstrun=no", "installdate=" + DateTime.Now.AddDays(-daysAgo));
+		string printed = Start("firstrun=no", "installdate=" + DateTime.Now.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture));
 		if (action == null)
 			Assert.DoesNotContain("Muneris", printed);
 		else
@@ -178,9 +179,23 @@ public class MenuTests {
 	}
 
 	[Fact]
+	public void InstallDateSavedUnderOneLocaleIsReadUnderAnother() {
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		try {
+			Start();
+		}
+		finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Printed(() => MenuScene.Load());
+		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture) < TimeSpan.FromMinutes(1));
+	}
+
+	[Fact]
 	public void EarnedWallpapersAreWrittenOnceAndSavedToTheGallery() {
 		Start();
-		string folder = Directory.GetDirectories("/mnt/sdcard", "*Wallpapers")[0];
+		string folder = Directory.GetDirectories(Application.persistentDataPath, "*Wallpapers")[0];
 		foreach (string old in Directory.GetFiles(folder, "*_wp9.png"))
 			File.Delete(old);
 		string printed = Start("wp9=yes");
@@ -336,13 +351,14 @@ public class MenuTests {
 			RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = Directory.CreateTempSubdirectory().FullName
 		};
 		using Process example = Process.Start(start);
-		example.StandardInput.Write("ButtonExitYes\nButtonPlay\n");
+		example.StandardInput.Write("Button_Main_Sound\nButtonExitYes\nButtonPlay\n");
 		example.StandardInput.Close();
 		string printed = example.StandardOutput.ReadToEnd();
 		Assert.True(example.WaitForExit(30000));
 		Assert.Contains("Panel: PanelMain", printed);
 		Assert.DoesNotContain("PanelLevelSelect", printed);
 		Assert.NotEqual(0, example.ExitCode);
+		Assert.Contains("sound=off", File.ReadAllText(Path.Combine(start.WorkingDirectory, "PlayerPrefs.txt")));
 
 		Start();
 		Run("Escape", "ButtonExitNo");
