@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour {
 		
 		Time.timeScale = 1;
 		exitTimer = 0;
-		screenScale = ((float)Screen.width/(float)Screen.height) * 0.753f;
+		screenScale = ((float)Screen.width/Screen.height) * 0.753f;
 		GameObject[] objScaleBG1 = GameObject.FindGameObjectsWithTag("ScaleBG");
 		foreach(GameObject scaleBG1 in objScaleBG1)
 			scaleBG1.transform.localScale = new Vector3(screenScale, screenScale, 1);
