@@ -291,8 +291,7 @@ public class MainMenu : MonoBehaviour {
 			}		
 		}	
 
-		string folderPath = string.Empty;
-		folderPath = Application.persistentDataPath + "/garfieldWallpapers";
+		string folderPath = Application.persistentDataPath + "/garfieldWallpapers";
 		if(!Directory.Exists(folderPath)) {
 			Directory.CreateDirectory(folderPath);
 		}
