@@ -85,7 +85,7 @@ public class UIPanelManager : MonoBehaviour {
 
 public class UIPanelTab : MonoBehaviour {
 	public int state;
-	public void SetState(int s) => state = s;
+	public void SetState(int state) => this.state = state;
 }
 
 public interface IUIListObject {
