@@ -46,7 +46,7 @@ public class MenuTests {
 		Assert.Equal(12, PlayerPrefs.GetInt("storystop"));
 		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture) < TimeSpan.FromMinutes(1));
 		Assert.Contains("Flurry First_Launch", printed);
-		Assert.Equal((800f / 480f) * 0.753f, Find("ScaleBG").transform.localScale.x);
+		Assert.Equal(((float)Screen.width / Screen.height) * 0.753f, Find("ScaleBG").transform.localScale.x);
 		Assert.False(Find("SpriteNew").active);
 		Assert.False(Find("SpriteNew2").active);
 		Assert.Equal(1.05f, Find("Button_Main_Play").transform.localScale.x);
