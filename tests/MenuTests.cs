@@ -44,7 +44,7 @@ public class MenuTests {
 			Assert.Equal(pref.Split('=')[1], PlayerPrefs.GetString(pref.Split('=')[0]));
 		Assert.Equal(2, PlayerPrefs.GetInt("levellocked"));
 		Assert.Equal(12, PlayerPrefs.GetInt("storystop"));
-		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture) < TimeSpan.FromMinutes(1));
+		Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture)).Duration() < TimeSpan.FromMinutes(1));
 		Assert.Contains("Flurry First_Launch", printed);
 		Assert.Equal(((float)Screen.width / Screen.height) * 0.753f, Find("ScaleBG").transform.localScale.x);
 		Assert.False(Find("SpriteNew").active);
@@ -189,7 +189,7 @@ public class MenuTests {
 			CultureInfo.CurrentCulture = culture;
 		}
 		Printed(() => MenuScene.Load());
-		Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture) < TimeSpan.FromMinutes(1));
+		Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("installdate"), CultureInfo.InvariantCulture)).Duration() < TimeSpan.FromMinutes(1));
 	}
 
 	[Fact]
